@@ -20,8 +20,8 @@ namespace RadGridViewPexeso {
 
         void timer_Tick(object sender, EventArgs e) {
             TimeSpan elapsed = DateTime.Now.Subtract(this.startTime);
-            // Minutes and seconds only, unpadded: 65 s shows "1:5", and hours are dropped.
-            this.elapsedTime.Text = elapsed.Minutes + ":" + elapsed.Seconds;
+            // Whole minutes and two-digit seconds: 65 s shows "1:05", 3,665 s shows "61:05".
+            this.elapsedTime.Text = (int)elapsed.TotalMinutes + ":" + elapsed.Seconds.ToString("00");
         }
 
         /// <summary>

@@ -75,7 +75,7 @@ namespace RadGridViewPexeso {
 
             // 512 rounds, each moving a randomly picked card to the front.
             for(int index = 0; index < 512; index++) {
-                int randomIndex = rand.Next(shuffledDeck.Count - 1);
+                int randomIndex = rand.Next(shuffledDeck.Count);
                 Card c = shuffledDeck[randomIndex];
                 shuffledDeck.RemoveAt(randomIndex);
                 shuffledDeck.Insert(0, c);

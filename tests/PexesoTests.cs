@@ -13,7 +13,7 @@ namespace RadGridViewPexeso.Tests {
         }
 
         [Fact]
-        public void DealingLaysFiveRowsOfEightWithEachIdTwice() {
+        public void DealingLaysFiveRowsOfEightWithEachIdTwiceAndShufflesTheLastCell() {
             var rows = new Pexeso().DealCards();
             var cards = Cards(rows);
 
@@ -21,6 +21,9 @@ namespace RadGridViewPexeso.Tests {
             Assert.All(cards.GroupBy(c => c.ID), g => Assert.Equal(2, g.Count()));
             Assert.Equal(Enumerable.Range(0, 20), cards.Select(c => c.ID).Distinct().OrderBy(id => id));
             Assert.DoesNotContain(cards, c => c.IsGuessed);
+
+            var bottomRightIds = Enumerable.Range(0, 10).Select(i => new Pexeso().DealCards()[4].Card8.ID);
+            Assert.True(bottomRightIds.Distinct().Count() > 1);
         }
 
         [Fact]
