@@ -17,7 +17,7 @@ namespace RadGridViewPexeso {
 
         /// <summary>
         /// Faces to show once the card is edge-on mid-flip. Flip and FlipBack set these before
-        /// animating, and sbIn_Completed applies them.
+        /// animating, and sbOut_Completed applies them.
         /// </summary>
         private Visibility imageVisibility = Visibility.Visible;
         private Visibility logoVisibility = Visibility.Collapsed;
@@ -110,10 +110,10 @@ namespace RadGridViewPexeso {
         private void AnimateFlip() {
             Storyboard sbOut = GetFlipStoryBoard(TimeSpan.FromSeconds(0), 0);
             sbOut.Begin();
-            sbOut.Completed += new EventHandler(sbIn_Completed);
+            sbOut.Completed += new EventHandler(sbOut_Completed);
         }
 
-        private void sbIn_Completed(object sender, EventArgs e) {
+        private void sbOut_Completed(object sender, EventArgs e) {
             Storyboard sbIn = GetFlipStoryBoard(TimeSpan.FromSeconds(0), 1);
             this.image.Visibility = this.imageVisibility;
             this.logo.Visibility = this.logoVisibility;
