@@ -108,13 +108,13 @@ namespace RadGridViewPexeso {
         /// the face change happens while the card is edge-on.
         /// </summary>
         private void AnimateFlip() {
-            Storyboard sbOut = GetFlipStoryBoard(TimeSpan.FromSeconds(0), 0);
+            Storyboard sbOut = GetFlipStoryBoard(TimeSpan.Zero, 0);
             sbOut.Begin();
             sbOut.Completed += new EventHandler(sbOut_Completed);
         }
 
         private void sbOut_Completed(object sender, EventArgs e) {
-            Storyboard sbIn = GetFlipStoryBoard(TimeSpan.FromSeconds(0), 1);
+            Storyboard sbIn = GetFlipStoryBoard(TimeSpan.Zero, 1);
             this.image.Visibility = this.imageVisibility;
             this.logo.Visibility = this.logoVisibility;
             sbIn.Begin();
